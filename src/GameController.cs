@@ -205,7 +205,7 @@ public class GameController : MonoBehaviour {
 
 			if (rateDrift > 1) {
 
-				// The multiplier shows only from x2 up and refreshes only when it changes.
+				// The multiplier shows only from x2 up and, within a run, refreshes only when it changes.
 				if (rateDrift != prevRateDrift) {
 
 					gameGuiCtrl.RateTxt(rateDrift.ToString());
@@ -247,6 +247,8 @@ public class GameController : MonoBehaviour {
 
 			gameGuiCtrl.rateLbl.SetActive(false);
 
+			// The next run shows its multiplier again, even at the same rate.
+			prevRateDrift = 0;
 
 		}
 		

@@ -134,6 +134,19 @@ public class MouseOrbitImproved : MonoBehaviour {
 		}
 	}
 
+	public void SetTarget (Transform _target) {
+
+		target = _target;
+	}
+
+	/// <summary>
+	/// Switches between the far and the near view.
+	/// </summary>
+	public void ChangeCam () {
+
+		distance = distance == maxDistance ? minDistance : maxDistance;
+	}
+
 	private void ManualRotate () {
 
 		isManualRotate = true;
