@@ -10,12 +10,13 @@ public class LevelTests : Play {
 
 		EarnMoney();
 
-		string screen = Do("click Next", "click Buy", "click Yes", "click Exit", "wait 1.5");
+		Do("click Next", "click Buy", "click Yes", "click Exit", "wait 1.5");
 
-		screen = Level("level1");
+		string screen = Level("level1");
 
 		Assert.Contains("Car1 at (0.00, 0.00, 0.00)", screen);
 		Assert.DoesNotContain("Car0", screen);
+		Assert.Equal(1.5f, Distance(Place(screen, "camera"), Place(screen, "Car1")), 1);
 		Assert.Contains("LevelTarget \"GET 02 000 drift points to WIN\"", screen);
 
 		Assert.DoesNotContain("LevelTarget", Do("wait 5"));
