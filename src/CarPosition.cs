@@ -48,6 +48,10 @@ public class CarPosition : MonoBehaviour {
 						
 						savedDistance = savedDistances[a-1];
 					}
+					else {
+
+						savedDistance = 0f;
+					}
 					
 					curCheckpointNum = a;
 					

@@ -18,6 +18,9 @@ public class GarageGUIController : MonoBehaviour {
 
 	private string prefacePrice = string.Empty;
 
+	private Color tmpColor;
+	private int colorChanges;
+
 	/// <summary>
 	/// Locked cars show price, buy button and lock icon, and unlocked cars show select. The
 	/// selected label is set afterwards by CarSelected.
@@ -82,17 +85,24 @@ public class GarageGUIController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Shows the money text in clr for one second, then restores the colour it had before.
+	/// Shows the money text in clr for one second, then restores the colour it had before the
+	/// first of the changes that overlap.
 	/// </summary>
 	IEnumerator ChangeColor (Color clr) {
 
-		Color tmpColor = moneyTxt.color;
+		if (colorChanges++ == 0) {
+
+			tmpColor = moneyTxt.color;
+		}
 
 		moneyTxt.color = clr;
 
 		yield return new WaitForSeconds (1f);
 
-		moneyTxt.color = tmpColor;
+		if (--colorChanges == 0) {
+
+			moneyTxt.color = tmpColor;
+		}
 
 	} 
 }

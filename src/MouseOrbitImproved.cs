@@ -104,7 +104,8 @@ public class MouseOrbitImproved : MonoBehaviour {
 					
 					curDist = Vector2.Distance(touchZero.position, touchOne.position);
 					
-					// Fingers moving apart increase the distance, and moving together decrease it.
+					// Fingers moving apart increase the distance, and moving together decrease it, within
+					// minDistance and maxDistance.
 					if(curDist > lastDist){
 						
 						distance += Vector2.Distance(touchZero.deltaPosition, touchOne.deltaPosition) * pinchSpeed / 10;
@@ -113,6 +114,8 @@ public class MouseOrbitImproved : MonoBehaviour {
 						
 						distance -= Vector2.Distance(touchZero.deltaPosition, touchOne.deltaPosition) * pinchSpeed / 10;
 					}
+
+					distance = Mathf.Clamp(distance, minDistance, maxDistance);
 					
 					lastDist = curDist;
 				

@@ -73,7 +73,8 @@ public class GarageTests : Play {
 		Assert.Equal(touched, Place(Do("wait 4"), "camera"));
 		Assert.NotEqual(touched, Place(Do("wait 1.5"), "camera"));
 
-		Assert.Equal(2f, Distance(Place(Do("pinch 50"), "camera"), new float[3]), 1);
-		Assert.Equal(1.5f, Distance(Place(Do("pinch -50"), "camera"), new float[3]), 1);
+		Assert.Equal(1f, Distance(Place(Do("pinch -50"), "camera"), new float[3]), 1);
+		Assert.Equal(0.5f, Distance(Place(Do("pinch -50", "pinch -50"), "camera"), new float[3]), 1);
+		Assert.Equal(1.5f, Distance(Place(Do("pinch 50", "pinch 50", "pinch 50", "pinch 50"), "camera"), new float[3]), 1);
 	}
 }
