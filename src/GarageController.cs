@@ -138,14 +138,14 @@ public class GarageController : MonoBehaviour {
 		
 		if (carLock.carLocked) {
 			
-			int carLocked = 0;
+			int carOpen = 0;
 			
 			if (PlayerPrefs.HasKey ("Car" + curCarIndex + "Open")) {
 				
-				carLocked = PlayerPrefs.GetInt ("Car" + curCarIndex + "Open");
+				carOpen = PlayerPrefs.GetInt ("Car" + curCarIndex + "Open");
 			}
 			
-			if (carLocked == 1) {
+			if (carOpen == 1) {
 				
 				carLock.carLocked = false;
 			}
