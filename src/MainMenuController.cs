@@ -44,7 +44,7 @@ public class MainMenuController : MonoBehaviour {
 		if (bundleIdentifier != string.Empty && 
 		    !bundleIdentifier.Equals(string.Empty)) {
 
-			Application.OpenURL(("https://play.google.com/store/apps/details?id=" + bundleIdentifier));
+			Application.OpenURL("https://play.google.com/store/apps/details?id=" + bundleIdentifier);
 		} else {
 
 			Debug.Log ("Google Play Game Link not defined");
